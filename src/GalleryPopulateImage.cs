@@ -24,8 +24,9 @@ public class GalleryPopulateImage : MonoBehaviour {
         {
             Destroy(china.gameObject);
         }
-        // The Screenshots folder must exist, because GetFiles throws when it is missing.
+        // The Screenshots folder is made when it is missing, because GetFiles throws without it.
         DirectoryInfo d = new DirectoryInfo(path);
+        d.Create();
         // Newest drawings come first.
         FileInfo[] Files = d.GetFiles("*.png").OrderByDescending(p => p.CreationTime).ToArray();
         allImageButton = new GameObject[Files.Length];

@@ -28,13 +28,13 @@ public class MenuControl : MonoBehaviour {
     void Start () {
         // Values are set before the listeners are added, so loading does not call MusicVolume or
         // SoundVolume and rewrite the saved values.
-        musicInformation.musicSlider.value=PlayerPrefs.GetFloat("musicVolume", 0.1f);
+        musicInformation.musicSlider.value=PlayerPrefs.GetFloat("musicVolume", 1f);
         musicInformation.gameSlider.value=PlayerPrefs.GetFloat("gameVolume", 0.75f);
         musicInformation.musicSlider.onValueChanged.AddListener(MusicVolume);
         musicInformation.gameSlider.onValueChanged.AddListener(SoundVolume);
 
 
-        musicInformation.musicAudioSource.volume=musicInformation.musicSlider.value;
+        musicInformation.musicAudioSource.volume=musicInformation.musicSlider.value*0.1f;
 
         // Every child of gameAudioSource must carry an AudioSource.
         foreach (Transform g in musicInformation.gameAudioSource)
@@ -69,14 +69,14 @@ public class MenuControl : MonoBehaviour {
 		
 	}
     /// <summary>
-    /// Music is scaled to a tenth, so a slider value of 0.5 gives a volume and saved value of 0.05.
+    /// Music is scaled to a tenth, so a slider value of 0.5 gives a volume of 0.05. The slider's own value is saved.
     /// </summary>
     public void MusicVolume(float value)
     {
         musicInformation.musicAudioSource.volume = value*0.1f;
 
        
-        PlayerPrefs.SetFloat("musicVolume", value*0.1f);
+        PlayerPrefs.SetFloat("musicVolume", value);
     }
     public void SoundVolume(float value)
     {

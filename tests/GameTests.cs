@@ -83,6 +83,15 @@ public class GameTests : IDisposable
     }
 
     [Fact]
+    public void GalleryWithoutAScreenshotsFolderIsEmpty()
+    {
+        string screen = Play("gallery", "screen");
+        Assert.Contains("Panel_chooseImage", screen);
+        Assert.DoesNotContain("GalleryItem", screen);
+        Assert.DoesNotContain("Error", screen);
+    }
+
+    [Fact]
     public void OpenShowsTheDrawingInAPanelHoldingItsPath()
     {
         string path = Drawing("cat.png", 1);
