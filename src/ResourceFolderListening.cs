@@ -38,9 +38,39 @@ public class ResourceFolderListening : MonoBehaviour {
             {
                 Destroy(child.gameObject);
             }
+            for (int c = 0; c < levelInformation.Length; c++)
+            {
+                GameObject catB = Instantiate(CategoryButton) as GameObject;
+                catB.transform.parent = CategoryPanelTransform;
+                catB.transform.localScale = new Vector3(1, 1, 1);
+                int mc = c;
+                catB.GetComponent<Button>().onClick.AddListener(() => {
+                    AudioSource.PlayClipAtPoint(categoryClick, Vector3.one, PlayerPrefs.GetFloat("gameVolume", 0.5f));
+                    selectCategory(mc); });
+            }
     //storing default category information
     defaulCategory = 0;
+    selectCategory(defaulCategory);
+
+          
+            // Scroll both lists to their start: 0 is the left end, 1 the top.
+            CategoryPanelTransform.parent.GetComponent<ScrollRect>().horizontalScrollbar.value = 0;
+            ImagePanelTransform.parent.GetComponent<ScrollRect>().verticalScrollbar.value = 1;
+        }
+        
+    }
     
+    void Update () {
+	
+	}
+
+    public void selectCategory(int y)
+    {
+        defaulCategory = y;
+        foreach (Transform child in ImagePanelTransform)
+        {
+            Destroy(child.gameObject);
+        }
     for (int j = 0; j < levelInformation[defaulCategory].images.Length; j++)
     {
         GameObject imgB = Instantiate(ImageButton) as GameObject;
@@ -66,37 +96,6 @@ public class ResourceFolderListening : MonoBehaviour {
             // Both indices are saved before the scene switch.
             Application.LoadLevel("game"); });
     }
-
-          
-            // Scroll both lists to their start: 0 is the left end, 1 the top.
-            CategoryPanelTransform.parent.GetComponent<ScrollRect>().horizontalScrollbar.value = 0;
-            ImagePanelTransform.parent.GetComponent<ScrollRect>().verticalScrollbar.value = 1;
-        }
-        
-    }
-    
-    void Update () {
-	
-	}
-
-    public void selectCategory(int y)
-    {
-        foreach (Transform child in ImagePanelTransform)
-        {
-            Destroy(child.gameObject);
-        }
-        for (int j = 0; j < levelInformation[y].images.Length; j++)
-        {
-            GameObject imgB = Instantiate(ImageButton) as GameObject;
-            imgB.transform.parent = ImagePanelTransform;
-            imgB.transform.localScale = new Vector3(1, 1, 1);
-            Sprite sprite = Sprite.Create(levelInformation[y].images[j], new Rect(0, 0, levelInformation[y].images[j].width, levelInformation[y].images[j].height), new Vector2(0, 0), 100);
-            imgB.GetComponent<Image>().sprite = sprite;
-
-
-
-         
-        }
 
     }
 }

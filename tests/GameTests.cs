@@ -71,6 +71,15 @@ public class GameTests : IDisposable
     }
 
     [Fact]
+    public void CategoryTapShowsItsPicturesForTheChoice()
+    {
+        string screen = Play("category 1", "screen", "picture 0");
+        Assert.Matches("Picture picture bus.png 80x40\\s+ImageButton\\(Clone\\)\\s+Picture picture car.png 64x32\\s+Panel", screen);
+        Assert.Equal((1, 0), (PlayerPrefs.GetInt("index1", -1), PlayerPrefs.GetInt("index2", -1)));
+        Assert.Equal("game", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void GalleryListsSavedDrawingsNewestFirst()
     {
         Drawing("old.png", 2);
