@@ -279,22 +279,14 @@ namespace UnityEngine
             foreach (var destroy in destroys.Where(d => d.due <= now).ToList())
             {
                 destroys.Remove(destroy);
-                if (destroy.gameObject.destroyed) continue;
-                Disable(destroy.gameObject);
-                MarkDestroyed(destroy.gameObject);
-                destroy.gameObject.transform.Detach();
+                if (!destroy.gameObject.destroyed) Remove(destroy.gameObject);
             }
         }
 
         /// <summary>Unloads every object of the scene; their scripts get OnDisable.</summary>
         public static void Unload()
         {
-            foreach (GameObject root in roots.ToList())
-            {
-                Disable(root);
-                MarkDestroyed(root);
-            }
-            roots.Clear();
+            roots.ToList().ForEach(Remove);
             destroys.Clear();
             routines.Clear();
         }
@@ -349,6 +341,14 @@ namespace UnityEngine
                 Send(script, "OnDisable");
             }
             foreach (Transform child in g.transform) Disable(child.gameObject);
+        }
+
+        /// <summary>Its scripts get OnDisable; it and its children test false and leave the scene.</summary>
+        static void Remove(GameObject g)
+        {
+            Disable(g);
+            MarkDestroyed(g);
+            g.transform.Detach();
         }
 
         static void MarkDestroyed(GameObject g)

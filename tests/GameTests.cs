@@ -28,10 +28,8 @@ public class GameTests : IDisposable
     /// <summary>A new start of the game, then the commands; returns what was printed.</summary>
     string Play(params string[] commands)
     {
-        output.GetStringBuilder().Clear();
         Host.Start(Pictures, data);
-        foreach (string command in commands) Host.Command(command);
-        return output.ToString();
+        return Run(commands);
     }
 
     string Run(params string[] commands)
