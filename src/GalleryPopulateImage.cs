@@ -13,7 +13,7 @@ public class GalleryPopulateImage : MonoBehaviour {
     public GameObject showImagePanel;
     public AudioClip deleteSound, buttonClick;
 
-    GameObject[] allImageButton;
+    GameObject[] allImageButton = new GameObject[0];
 
     void populate()
     {
@@ -23,6 +23,13 @@ public class GalleryPopulateImage : MonoBehaviour {
         foreach (Transform china in transform)
         {
             Destroy(china.gameObject);
+        }
+        // The sprites and textures that the last rebuild made go with its items.
+        foreach (GameObject item in allImageButton)
+        {
+            Sprite oldSprite = item.transform.GetChild(0).GetChild(0).gameObject.GetComponent<Image>().sprite;
+            Destroy(oldSprite.texture);
+            Destroy(oldSprite);
         }
         // The Screenshots folder is made when it is missing, because GetFiles throws without it.
         DirectoryInfo d = new DirectoryInfo(path);

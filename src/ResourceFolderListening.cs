@@ -89,7 +89,7 @@ public class ResourceFolderListening : MonoBehaviour {
         // The listener reads defaulCategory when clicked, not when the button is built.
         imgB.GetComponent<Button>().onClick.AddListener(() => { print(defaulCategory + "-" + mi);
         PlayerPrefs.SetInt("index1", defaulCategory);
-                AudioSource.PlayClipAtPoint(categoryClick, Vector3.one, PlayerPrefs.GetFloat("gameVolume", 0.5f));
+                AudioSource.PlayClipAtPoint(ItemClick, Vector3.one, PlayerPrefs.GetFloat("gameVolume", 0.5f));
             gm.index1 = defaulCategory;
             gm.index2 = mi;
             PlayerPrefs.SetInt("index2", mi);

@@ -21,7 +21,7 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => o != null && !o.destroyed;
 
         /// <summary>Deferred: the object goes at the end of the frame once t seconds have passed.</summary>
-        public static void Destroy(Object obj, float t = 0f) => Engine.destroys.Add(((GameObject)obj, Engine.now + t));
+        public static void Destroy(Object obj, float t = 0f) => Engine.destroys.Add((obj, Engine.now + t));
 
         public static GameObject Instantiate(GameObject original)
         {
@@ -249,7 +249,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> roots = new List<GameObject>();
-        internal static readonly List<(GameObject gameObject, float due)> destroys = new List<(GameObject, float)>();
+        internal static readonly List<(Object obj, float due)> destroys = new List<(Object, float)>();
         internal static List<IEnumerator> routines = new List<IEnumerator>();
         internal static float now;
 
@@ -279,7 +279,8 @@ namespace UnityEngine
             foreach (var destroy in destroys.Where(d => d.due <= now).ToList())
             {
                 destroys.Remove(destroy);
-                if (!destroy.gameObject.destroyed) Remove(destroy.gameObject);
+                if (destroy.obj is GameObject g && !g.destroyed) Remove(g);
+                destroy.obj.destroyed = true;
             }
         }
 

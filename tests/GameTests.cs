@@ -113,7 +113,10 @@ public class GameTests : IDisposable
     {
         string older = Drawing("old.png", 2);
         string newer = Drawing("new.png", 1);
-        string screen = Play("gallery", "delete 0", "screen");
+        Play("gallery");
+        Texture2D kept = Find<GalleryPopulateImage>().transform.GetChild(1).GetChild(0).GetChild(0).GetComponent<Image>().sprite.texture;
+        string screen = Run("delete 0", "screen");
+        Assert.False((bool)kept, "the rebuild frees the textures it replaces");
         Assert.False(File.Exists(newer));
         Assert.True(File.Exists(older));
         Assert.Single(Regex.Matches(screen, "GalleryItem"));
