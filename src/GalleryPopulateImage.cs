@@ -20,9 +20,9 @@ public class GalleryPopulateImage : MonoBehaviour {
         string path = Application.persistentDataPath + "/Screenshots/";
         // Destroy is deferred to the end of the frame, so the old items go before the next frame
         // and a rebuild does not leave duplicates.
-        foreach (Transform china in transform)
+        foreach (Transform child in transform)
         {
-            Destroy(china.gameObject);
+            Destroy(child.gameObject);
         }
         // The sprites and textures that the last rebuild made go with its items.
         foreach (GameObject item in allImageButton)

@@ -56,11 +56,11 @@ public class MenuControl : MonoBehaviour {
     {
         // Finds the panels by name under an object called "Canvas". A renamed object leaves a null
         // here, and the next line throws.
-        GameObject colroPanel = GameObject.Find("Canvas").transform.FindChild("Panel_main").gameObject;
+        GameObject colorPanel = GameObject.Find("Canvas").transform.FindChild("Panel_main").gameObject;
         GameObject mainPanel = GameObject.Find("Canvas").transform.FindChild("Panel").gameObject;
         GameObject imagechoose = GameObject.Find("Canvas").transform.FindChild("Panel_chooseImage").gameObject;
 
-        colroPanel.SetActive(false);
+        colorPanel.SetActive(false);
         mainPanel.SetActive(false);
         imagechoose.SetActive(true);
     }
