@@ -43,17 +43,16 @@ namespace ixbeZa
             ResetAllOutLine();
 
             // cl must hold at least as many colours as colorpickers, or cl[i] throws.
-            int i = 0;
-            for (i = 0; i < colorpickers.Length; i++)
+            for (int i = 0; i < colorpickers.Length; i++)
             {
 
                 // These are copied into locals so each listener keeps its own button and colour,
                 // not the loop's final index.
                 Button btn = colorpickers[i];
-                Color cIndex = cl[i];
+                Color color = cl[i];
                 if (btn != null) btn.onClick.AddListener(() =>
                 {
-                    SetCurrentColor(btn, cIndex);
+                    SetCurrentColor(btn, color);
                     AudioSource.PlayClipAtPoint(switchColorSound, Vector3.one, PlayerPrefs.GetFloat("gameVolume", 0.5f));
                 });
 
@@ -65,8 +64,7 @@ namespace ixbeZa
         public void SetCurrentColor(Button button, Color _c)
         {
             
-            Color clickedColor =_c;
-            mobilePaint.paintColor = (Color32)clickedColor;
+            mobilePaint.paintColor = _c;
             ResetAllOutLine();
             SetButtonOutLine(button,true);
             
@@ -75,8 +73,7 @@ namespace ixbeZa
         void ResetAllOutLine()
         {
 
-            int i = 0;
-            for (i = 0; i < colorpickers.Length;i++ )
+            for (int i = 0; i < colorpickers.Length;i++ )
                     SetButtonOutLine(colorpickers[i], false);
 
         }
