@@ -40,9 +40,9 @@ public class ResourceFolderListening : MonoBehaviour {
             }
             for (int c = 0; c < levelInformation.Length; c++)
             {
-                GameObject catB = Instantiate(CategoryButton) as GameObject;
+                GameObject catB = Instantiate(CategoryButton);
                 catB.transform.parent = CategoryPanelTransform;
-                catB.transform.localScale = new Vector3(1, 1, 1);
+                catB.transform.localScale = Vector3.one;
                 int mc = c;
                 catB.GetComponent<Button>().onClick.AddListener(() => {
                     AudioSource.PlayClipAtPoint(categoryClick, Vector3.one, PlayerPrefs.GetFloat("gameVolume", 0.5f));
@@ -73,10 +73,10 @@ public class ResourceFolderListening : MonoBehaviour {
         }
     for (int j = 0; j < levelInformation[defaulCategory].images.Length; j++)
     {
-        GameObject imgB = Instantiate(ImageButton) as GameObject;
+        GameObject imgB = Instantiate(ImageButton);
         imgB.transform.parent = ImagePanelTransform;
         // Setting parent keeps world scale by changing local scale, so reset it to 1.
-        imgB.transform.localScale = new Vector3(1, 1, 1);
+        imgB.transform.localScale = Vector3.one;
         // Pivot is bottom-left at 100 pixels per unit, so a 256x128 texture spans 2.56x1.28 units.
         Sprite sprite = Sprite.Create(levelInformation[defaulCategory].images[j], new Rect(0, 0, levelInformation[defaulCategory].images[j].width, levelInformation[defaulCategory].images[j].height), new Vector2(0, 0), 100);
         imgB.transform.GetChild(0).gameObject.GetComponent<Image>().sprite = sprite;
