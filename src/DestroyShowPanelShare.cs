@@ -54,7 +54,6 @@ public class DestroyShowPanelShare : MonoBehaviour {
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "Hello!! I make it.");
 
         AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-        AndroidJavaClass fileClass = new AndroidJavaClass("java.io.File");
         AndroidJavaObject fileObject = new AndroidJavaObject("java.io.File", _path);
         AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("fromFile", fileObject);
         // The image is attached only when the file exists. Otherwise the share carries the text
